@@ -1,4 +1,3 @@
-using ControllerLib.Helpers;
 using System.Collections.Generic;
 using System;
 using System.ComponentModel;
@@ -215,6 +214,21 @@ namespace ControllerLib.Business.Scales
                     OnPropertyChanged(nameof(Barcode));
                 }
             }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+        /// <summary>
+        /// Detaches the bound views and the completion handlers, so a disposed station calls no one.
+        /// </summary>
+        public void Dispose()
+        {
+            PropertyChanged = null;
+            ScanCompleteFlagChange = null;
+            MScaleCompleteFlagChange = null;
         }
     }
 }
